@@ -198,12 +198,12 @@ namespace Updater
 
         static void RenomearDiretorio(string antigo, string novo)
         {
-            (new FileInfo(antigo)).Rename(novo);
+            Directory.Move(antigo, novo);
         }
 
         static string[][] getMensagem()
         {
-            string url = @"https://pastebin.com/raw/PASTE_ID";
+            string url = Environment.GetEnvironmentVariable("MODELADOR_MANIFESTO_URL") ?? @"https://pastebin.com/raw/PASTE_ID";
             string[] mensagem = { };
 
             WebClient client = new WebClient();
