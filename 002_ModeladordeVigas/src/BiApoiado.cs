@@ -200,22 +200,17 @@ public class BiApoiado
             aux = Vector3D.CrossProduct(e, fo);
             M_tudo = M_tudo + aux;
             FA = FA - f.Value;
-            // Torsion and bending about Y accumulate into T only when the corresponding fixity
-            // flag is off.
+            // Torsion accumulates into T, the only moment reaction at A, when B does not hold it.
             if (!Estados.B_Mx)
                 T.X = T.X - aux.X;
-            if (!Estados.B_My)
-                T.Y = T.Y - aux.Y;
         }
 
         foreach (var m in dicMomentos) //momento
         {
             if (!Estados.B_Mx)
                 T.X = T.X - m.Value.X;
-            if (!Estados.B_My)
-                T.Y = T.Y - m.Value.Y;
             FRBx_momento_y_z.Y = FRBx_momento_y_z.Y - (m.Value.Z) / L;
-            FRBx_momento_y_z.Z = FRBx_momento_y_z.Z - (m.Value.Y) / L;
+            FRBx_momento_y_z.Z = FRBx_momento_y_z.Z + (m.Value.Y) / L;
         }
 
         FRBx_momento_y_z.Y = FRBx_momento_y_z.Y - (M_tudo.Z) / L;

@@ -25,11 +25,12 @@ public class Métodos_Comuns
         int precisão = 10;
         if (d.X < Math.Pow(10, precisão))
         {
-            // Truncation keeps the first 10 characters of ToString(), so sign, decimal point and
-            // exponent count toward the limit. For example 3.14159265358979 becomes 3.14159265.
+            // Truncation keeps the first 10 characters of ToString(), so sign and decimal point
+            // count toward the limit. For example 3.14159265358979 becomes 3.14159265. A value
+            // written with an exponent (1.7763568394002505E-15) is kept as the number it is.
             // The check on a trailing "." stops a cut that would leave the string ending in a bare
             // point.
-            if ((d.X.ToString().Length > precisão) && (d.X.ToString().Substring(d.X.ToString().Length - 1, 1) != "."))
+            if ((d.X.ToString().Length > precisão) && (d.X.ToString().Substring(d.X.ToString().Length - 1, 1) != ".") && !d.X.ToString().Contains("E"))
             {
                 d.X = double.Parse(d.X.ToString().Substring(0, precisão));
             }
@@ -41,7 +42,7 @@ public class Métodos_Comuns
         //Y
         if (d.Y < Math.Pow(10, precisão))
         {
-            if ((d.Y.ToString().Length > precisão) && (d.Y.ToString().Substring(d.Y.ToString().Length - 1, 1) != "."))
+            if ((d.Y.ToString().Length > precisão) && (d.Y.ToString().Substring(d.Y.ToString().Length - 1, 1) != ".") && !d.Y.ToString().Contains("E"))
             {
                 d.Y = double.Parse(d.Y.ToString().Substring(0, precisão));
             }
@@ -53,7 +54,7 @@ public class Métodos_Comuns
         //Z
         if (d.Z < Math.Pow(10, precisão))
         {
-            if ((d.Z.ToString().Length > precisão) && (d.Z.ToString().Substring(d.Z.ToString().Length - 1, 1) != "."))
+            if ((d.Z.ToString().Length > precisão) && (d.Z.ToString().Substring(d.Z.ToString().Length - 1, 1) != ".") && !d.Z.ToString().Contains("E"))
             {
                 d.Z = double.Parse(d.Z.ToString().Substring(0, precisão));
             }
@@ -67,14 +68,15 @@ public class Métodos_Comuns
 
     /// <summary>
     /// Scalar version of the same rule: values below 10^10 whose text is longer than 10 characters
-    /// are cut to their first 10 characters and parsed again; larger values are rounded.
+    /// and has no exponent are cut to their first 10 characters and parsed again; larger values
+    /// are rounded.
     /// </summary>
     public double Arredonda_Double(double d)
     {
         int precisão = 10;
         if (d < Math.Pow(10, precisão))
         {
-            if ((d.ToString().Length > precisão) && (d.ToString().Substring(d.ToString().Length - 1, 1) != "."))
+            if ((d.ToString().Length > precisão) && (d.ToString().Substring(d.ToString().Length - 1, 1) != ".") && !d.ToString().Contains("E"))
             {
                 d = double.Parse(d.ToString().Substring(0, precisão));
             }

@@ -244,9 +244,9 @@ namespace Modelador_de_Vigas
 
         /// <summary>
         /// Simply supported case. The solver result is rounded per component; index 0 and 2 hold
-        /// the reactions at A and B, 1 and 3 the moments. The reactions from calcula_reacao are
-        /// then added to the load maps at x = 0 and x = L before the shear and moment tables are
-        /// built.
+        /// the reactions at A and B, 1 the torsion at A and 3 is zero. The reactions from
+        /// calcula_reacao are then added to the load maps at x = 0 and x = L before the shear and
+        /// moment tables are built.
         /// </summary>
         private Vector3D[] calculaReaçõesBiApoio(double L_parcial)
         {
@@ -266,12 +266,8 @@ namespace Modelador_de_Vigas
             // Dictionary.Add throws if a point load was already entered at exactly 0 or at L.
             dicForças.Add(0, reacoes[0]);
             dicForças.Add(L_parcial, reacoes[2]);
-            dicMomentos.Add(0, reacoes_testes[2]);
-
-            if (dicMomentos.ContainsKey(0))
-            {
-                dicMomentos[0] += reacoes[2];
-            }
+            // The only moment reaction of a simply supported beam is the torsion at A.
+            dicMomentos.Add(0, reacoes[1]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
 
@@ -421,8 +417,8 @@ namespace Modelador_de_Vigas
         }
 
         /// <summary>
-        /// Free at A, fixed at B, handled the same way as the mirrored cantilever; the reaction
-        /// array order is 0/2 for forces and the moment taken from index 1.
+        /// Free at A, fixed at B, the mirror of the cantilever fixed at A: the force and moment
+        /// reactions (indexes 2 and 3) go in at x = L.
         /// </summary>
         private Vector3D[] calculaReações_ALivre_BEngaste(double L_parcial)
         {
@@ -440,12 +436,13 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             Vector3D[] reacoes = aLivre_BEngaste.calcula_reacao(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
-            if (dicForças.ContainsKey(L_parcial))
-                dicForças[L_parcial] += reacoes[2];
+            // The free end at 0 can carry a user load, so the (zero) reaction is added to it.
+            if (dicForças.ContainsKey(0))
+                dicForças[0] += reacoes[0];
             else
-                dicForças.Add(L_parcial, reacoes[2]);
-            dicMomentos.Add(0, reacoes_testes[1]);
+                dicForças.Add(0, reacoes[0]);
+            dicForças.Add(L_parcial, reacoes[2]);
+            dicMomentos.Add(L_parcial, reacoes[3]);
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
             return reacoes_testes;
@@ -698,7 +695,7 @@ namespace Modelador_de_Vigas
             customCulture.NumberFormat.NumberDecimalSeparator = ".";
 
             Dictionary<double, Vector3D> dict_Forca_pontos = new Dictionary<double, Vector3D>();
-            string[] split = { " ", "=", "ID", "Pos", "m_antes", "m_depois", "modulo_antes", "modulo_depois", "{", "}" };
+            string[] split = { " ", "=", "ID", "pos", "M_antes", "M_Depois", "modulo_antes", "modulo_depois", "{", "}" };
             int atualiza = 0;
 
 
@@ -816,7 +813,7 @@ namespace Modelador_de_Vigas
             System.Globalization.CultureInfo customCulture = (System.Globalization.CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
             customCulture.NumberFormat.NumberDecimalSeparator = ".";
             Dictionary<double, Vector3D> dict_Forca_pontos = new Dictionary<double, Vector3D>();
-            string[] split = { " ", "=", "ID", "Pos", "q_antes", "q_depois", "modulo_antes", "modulo_depois", "{", "}" };
+            string[] split = { " ", "=", "ID", "pos", "Q_antes", "Q_Depois", "modulo_antes", "modulo_depois", "{", "}" };
             int atualiza = 0;
 
 

@@ -59,7 +59,6 @@ namespace TiposDeDados
             List<string> ordem = new List<string>();
 
             var myList = from entry in tensoes orderby entry.Value ascending select entry;
-            tensoes.Clear();
             foreach (var entry in myList)
             {
                 ordem.Add(entry.Key);
