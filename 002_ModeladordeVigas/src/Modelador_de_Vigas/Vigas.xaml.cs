@@ -1135,6 +1135,7 @@ namespace Modelador_de_Vigas
 
         private void NovoDocumento_Click(object sender, RoutedEventArgs e)
         {
+            new Vigas().Show();
         }
         #endregion
     }
