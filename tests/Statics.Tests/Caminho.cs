@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Windows.Media.Media3D;
 using Xunit;
 
@@ -7,12 +8,13 @@ namespace Statics.Tests;
 // What the tests share: the state map Vigas.controle_estado builds, and the checks on vectors.
 static class Caminho
 {
-    static Caminho() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+    // Vigas forces "." as the decimal separator before any number is parsed or written.
+    [ModuleInitializer]
+    internal static void Cultura() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 
     // Vigas' boxes for B; BiApoiado reads them once per process, so every test passes the same.
     public static Dictionary<string, bool> Estados(bool sinalY = false)
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         return new Dictionary<string, bool>
         {
             { "B_Rx", false }, { "B_Ry", true }, { "B_Rz", true },

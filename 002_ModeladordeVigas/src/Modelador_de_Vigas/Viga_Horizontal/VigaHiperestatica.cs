@@ -126,14 +126,14 @@ namespace Modelador_de_Vigas.Viga_Horizontal
                 M_L -= c.valor;
             }
 
-            // incógnitas (V_A, K_A, θ); a terceira coluna é K_A em A engastado (θ = 0) e θ em A
-            // rotulado (K_A = 0)
-            double[] v_L = { L * L * L / 6, -L * L / 2, L, -I2 };
-            double[] B = B_Engaste ? new double[] { L * L / 2, -L, 1, -I1 } : new double[] { L, -1, 0, -M_L };
+            // linhas [V_A, K_A, θ | lado direito] de v(L) = 0 e da condição em B; resolve-se V_A
+            // com K_A (coluna 1) em A engastado, onde θ = 0, ou com θ (coluna 2) em A rotulado
+            double[] flecha_L = { L * L * L / 6, -L * L / 2, L, -I2 };
+            double[] condição_B = B_Engaste ? new double[] { L * L / 2, -L, 1, -I1 } : new double[] { L, -1, 0, -M_L };
             int j = A_Engaste ? 1 : 2;
-            double det = v_L[0] * B[j] - v_L[j] * B[0];
-            double V_A = (v_L[3] * B[j] - v_L[j] * B[3]) / det;
-            double K_A = A_Engaste ? (v_L[0] * B[3] - v_L[3] * B[0]) / det : 0;
+            double det = flecha_L[0] * condição_B[j] - flecha_L[j] * condição_B[0];
+            double V_A = (flecha_L[3] * condição_B[j] - flecha_L[j] * condição_B[3]) / det;
+            double K_A = A_Engaste ? (flecha_L[0] * condição_B[3] - flecha_L[3] * condição_B[0]) / det : 0;
 
             double V_B = -(V_A + soma_cargas);
             double K_B = M_L + V_A * L - K_A;
