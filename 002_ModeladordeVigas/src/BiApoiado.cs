@@ -16,20 +16,20 @@ public class BiApoiado
     public static Dictionary<string, bool> dict_estado = new Dictionary<string, bool>();
 
     /// <summary>
-    /// The static initializers read dict_estado the first time Estados is used, so every key listed
-    /// must already be present by then. Later changes to dict_estado are not reflected.
+    /// Each flag reads dict_estado when it is used, so every key listed must be present by then and
+    /// a calculation sees the flags passed to it.
     /// </summary>
     public static class Estados
     {
-        public static bool B_Rx = dict_estado["B_Rx"];
-        public static bool B_Ry = dict_estado["B_Ry"];
-        public static bool B_Rz = dict_estado["B_Rz"];
-        public static bool B_Mx = dict_estado["B_Mx"];
-        public static bool B_My = dict_estado["B_My"];
-        public static bool B_Mz = dict_estado["B_Mz"];
-        public static bool ductil = dict_estado["ductil"];
-        public static bool fragil = dict_estado["fragil"];
-        public static bool sinalY = dict_estado["sinalY"];
+        public static bool B_Rx => dict_estado["B_Rx"];
+        public static bool B_Ry => dict_estado["B_Ry"];
+        public static bool B_Rz => dict_estado["B_Rz"];
+        public static bool B_Mx => dict_estado["B_Mx"];
+        public static bool B_My => dict_estado["B_My"];
+        public static bool B_Mz => dict_estado["B_Mz"];
+        public static bool ductil => dict_estado["ductil"];
+        public static bool fragil => dict_estado["fragil"];
+        public static bool sinalY => dict_estado["sinalY"];
     }
 
     public BiApoiado()
@@ -37,7 +37,7 @@ public class BiApoiado
     }
 
     /// <summary>
-    /// Returns the reactions at A and B, the A-side moment term, a zero vector, and a vector
+    /// Returns the reaction at A, the torsion at A, the reaction at B, a zero vector, and a vector
     /// holding the position and magnitude of the largest bending moment (X and Y).
     /// </summary>
     public Vector3D[] calcula_A_B(double L, string texto, Dictionary<string, bool> dict_estados)
@@ -55,16 +55,23 @@ public class BiApoiado
         Dictionary<double, Vector3D> dicForcas = data[0];
         Dictionary<double, Vector3D> dicMomentos = data[1];
         Vector3D[] A_B = calcula_reacao(L, dicForcas, dicMomentos);
-        // Add throws if a load already exists at exactly x = 0 or x = L, because reactions are
-        // inserted as new keys.
-        dicForcas.Add(0, A_B[0]);
-        dicForcas.Add(L, A_B[1]);
-        // The moment reaction is merged only when a moment already exists at x = 0; otherwise it
-        // is not included in the bending calculation.
+        // The reactions are added to a load already at exactly x = 0 or x = L, where Add would
+        // throw on a duplicate key.
+        if (dicForcas.ContainsKey(0))
+            dicForcas[0] = dicForcas[0] + A_B[0];
+        else
+            dicForcas.Add(0, A_B[0]);
+        if (dicForcas.ContainsKey(L))
+            dicForcas[L] = dicForcas[L] + A_B[2];
+        else
+            dicForcas.Add(L, A_B[2]);
+        // The torsion at A, the only moment reaction, is summed into any moment already at x = 0.
         if (dicMomentos.ContainsKey(0))
         {
-            dicMomentos[0] = dicMomentos[0] + A_B[2];
+            dicMomentos[0] = dicMomentos[0] + A_B[1];
         }
+        else
+            dicMomentos.Add(0, A_B[1]);
 
         Critérios_de_Falhas função_fletor = new Critérios_de_Falhas();
         double[] maxTensãoFletora_resultado = função_fletor.maxTensãoFletora(dicForcas, dicMomentos);
@@ -97,9 +104,9 @@ public class BiApoiado
             foreach (var t in texto_distintivo_f)
             {
                 string aux = t.Split(a2, StringSplitOptions.RemoveEmptyEntries)[0]; //retira M
-                // Fragments that are really moment entries are marked "APAGAR!" and dropped when
-                // the output is assembled.
-                if (!aux.Contains("M(") && (t.Substring(0, 2) != "M("))
+                // Fragments that are really moment entries, or only separators, are marked
+                // "APAGAR!" and dropped when the output is assembled.
+                if (!aux.Contains("M(") && !t.StartsWith("M(") && aux.Trim(';', '\n', '\r') != "")
 
                 {
                     string valor = aux.Split(a4, StringSplitOptions.RemoveEmptyEntries)[0]; //retira \n
@@ -124,7 +131,7 @@ public class BiApoiado
                 i++;
             }
         }
-        else texto_distintivo_f[0] = "APAGAR!";
+        else if (texto_distintivo_f.Length > 0) texto_distintivo_f[0] = "APAGAR!";
 
         // análogo para inflexão
         int k = 0;
@@ -134,7 +141,7 @@ public class BiApoiado
             {
                 string aux = m.Split(a3, StringSplitOptions.RemoveEmptyEntries)[0]; //retira F
 
-                if (!aux.Contains("F(") && (m.Substring(0, 2) != "F(")) //"retira"
+                if (!aux.Contains("F(") && !m.StartsWith("F(") && aux.Trim(';', '\n', '\r') != "") //"retira"
                 {
                     string valor = aux.Split(a4, StringSplitOptions.RemoveEmptyEntries)[0]; //retira \n
 
@@ -156,7 +163,7 @@ public class BiApoiado
                 k++;
             }
         }
-        else
+        else if (texto_distintivo_m.Length > 0)
         {
             texto_distintivo_m[0] = "APAGAR!";
         }

@@ -18,15 +18,16 @@ public class Métodos_Comuns
 {
     /// <summary>
     /// Applies the same text truncation as Arredonda_Double to each component independently;
-    /// components at or above 10^10 are rounded to an integer instead.
+    /// components of magnitude 10^9 or more are rounded to an integer instead.
     /// </summary>
     public Vector3D Arredonda_Vector3D(Vector3D d)
     {
         int precisão = 10;
-        if (d.X < Math.Pow(10, precisão))
+        if (Math.Abs(d.X) < Math.Pow(10, precisão - 1))
         {
             // Truncation keeps the first 10 characters of ToString(), so sign and decimal point
-            // count toward the limit. For example 3.14159265358979 becomes 3.14159265. A value
+            // count toward the limit. For example 3.14159265358979 becomes 3.14159265. Below 10^9
+            // the cut never reaches a digit before the point, even after a minus sign. A value
             // written with an exponent (1.7763568394002505E-15) is kept as the number it is.
             // The check on a trailing "." stops a cut that would leave the string ending in a bare
             // point.
@@ -40,7 +41,7 @@ public class Métodos_Comuns
             d.X = Math.Round(d.X);
         }
         //Y
-        if (d.Y < Math.Pow(10, precisão))
+        if (Math.Abs(d.Y) < Math.Pow(10, precisão - 1))
         {
             if ((d.Y.ToString().Length > precisão) && (d.Y.ToString().Substring(d.Y.ToString().Length - 1, 1) != ".") && !d.Y.ToString().Contains("E"))
             {
@@ -52,7 +53,7 @@ public class Métodos_Comuns
             d.Y = Math.Round(d.Y);
         }
         //Z
-        if (d.Z < Math.Pow(10, precisão))
+        if (Math.Abs(d.Z) < Math.Pow(10, precisão - 1))
         {
             if ((d.Z.ToString().Length > precisão) && (d.Z.ToString().Substring(d.Z.ToString().Length - 1, 1) != ".") && !d.Z.ToString().Contains("E"))
             {
@@ -67,14 +68,14 @@ public class Métodos_Comuns
     }
 
     /// <summary>
-    /// Scalar version of the same rule: values below 10^10 whose text is longer than 10 characters
-    /// and has no exponent are cut to their first 10 characters and parsed again; larger values
-    /// are rounded.
+    /// Scalar version of the same rule: values of magnitude below 10^9 whose text is longer than
+    /// 10 characters and has no exponent are cut to their first 10 characters and parsed again;
+    /// larger values are rounded.
     /// </summary>
     public double Arredonda_Double(double d)
     {
         int precisão = 10;
-        if (d < Math.Pow(10, precisão))
+        if (Math.Abs(d) < Math.Pow(10, precisão - 1))
         {
             if ((d.ToString().Length > precisão) && (d.ToString().Substring(d.ToString().Length - 1, 1) != ".") && !d.ToString().Contains("E"))
             {

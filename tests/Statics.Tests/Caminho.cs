@@ -12,13 +12,13 @@ static class Caminho
     [ModuleInitializer]
     internal static void Cultura() => CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 
-    // Vigas' boxes for B; BiApoiado reads them once per process, so every test passes the same.
-    public static Dictionary<string, bool> Estados(bool sinalY = false)
+    // Vigas' boxes for B, as controle_estado builds them.
+    public static Dictionary<string, bool> Estados(bool sinalY = false, bool B_Mx = false)
     {
         return new Dictionary<string, bool>
         {
             { "B_Rx", false }, { "B_Ry", true }, { "B_Rz", true },
-            { "B_Mx", false }, { "B_My", false }, { "B_Mz", false },
+            { "B_Mx", B_Mx }, { "B_My", false }, { "B_Mz", false },
             { "ductil", false }, { "fragil", false }, { "sinalY", sinalY },
         };
     }

@@ -16,6 +16,9 @@ public class RegrasTests
         Assert.True(Math.Abs(métodos.Arredonda_Double(1.7763568394002505E-15)) < 1e-9);
         Vector3D v = métodos.Arredonda_Vector3D(new Vector3D(4.44E-16, -3.14159265358979, -1.7763568394002505E-15));
         Igual(0, -3.1415926, 0, v, 1e-9);
+        // whole numbers keep every digit, negative ones too
+        Assert.Equal(-5e10, métodos.Arredonda_Double(-5e10));
+        Igual(-2.5e9, 0, 0, métodos.Arredonda_Vector3D(new Vector3D(-2.5e9, 0, 0)));
     }
 
     [Fact]
@@ -60,6 +63,18 @@ public class RegrasTests
         Assert.Equal(12000, tensão.T1(), 1e-9);
         Assert.Equal(2000, tensão.T2(), 1e-9);
         Assert.Equal(0, tensão.T3(), 1e-9);
+    }
+
+    [Fact]
+    public void Tensao3D_em_kPa_da_os_valores_e_a_soma_em_Pa()
+    {
+        // 2 kPa = 2000 Pa; 2 kPa + 3 kPa = 5000 Pa
+        var ponto = new Vector3D(0, 0, 0);
+        var a = new Tensão3D(ponto, new Normal(ponto, 2, 0), new Cisalhante(ponto, 0, 0, 0), "kPa");
+        var b = new Tensão3D(ponto, new Normal(ponto, 3, 0), new Cisalhante(ponto, 0, 0, 0), "kPa");
+
+        Assert.Equal(2000, a.TNormal.X_Pa(), 1e-9);
+        Assert.Equal(5000, (a + b).TNormalPa.X, 1e-9);
     }
 
     [Fact]

@@ -44,6 +44,38 @@ public class SolverIsostaticoTests
     }
 
     [Fact]
+    public void BiApoiado_carga_sobre_o_apoio_e_momento_em_A_no_fletor_maximo()
+    {
+        // L = 4, P = 10 at mid-span, 2 right over B and a couple Mz = 8 at A:
+        // B = (2·10 + 4·2 - 8) / 4 = 5, A = 12 - 5 = 7; the moment jumps to 8 at A and falls to
+        // 7·2 - 8 = 6 at mid-span and 0 at B, so the largest is 8 at x = 0
+        var biApoiado = new BiApoiado();
+
+        Vector3D[] r = biApoiado.calcula_A_B(4, "F(2) = [0,-10, 0]; \nF(4) = [0,-2, 0]; \nM(0) = [0, 0, 8]; \n", Estados());
+        Igual(0, 7, 0, r[0], 1e-9);
+        Igual(0, 5, 0, r[2], 1e-9);
+        Igual(0, 8, 0, r[4], 1e-9);
+    }
+
+    [Fact]
+    public void BiApoiado_le_os_vinculos_de_B_a_cada_calculo()
+    {
+        // a torque of 6 at x = 2: A takes it whole (-6) while B turns freely about x, and none of
+        // it once B_Mx holds B
+        var biApoiado = new BiApoiado();
+
+        Igual(-6, 0, 0, biApoiado.calcula_A_B(4, "M(2) = [6, 0, 0]; \n", Estados())[1]);
+        Igual(0, 0, 0, biApoiado.calcula_A_B(4, "M(2) = [6, 0, 0]; \n", Estados(B_Mx: true))[1]);
+    }
+
+    [Fact]
+    public void Separa_forca_momento_sem_cargas_ou_com_linha_em_branco_antes()
+    {
+        Assert.Equal(new[] { "", "" }, new ALivre_BEngaste().separa_forca_momento(" "));
+        Assert.Equal(new[] { "3=[0,-10,0];", "1=[0,0,5];" }, new AEngaste_BLivre().separa_forca_momento("\r\nF(3) = [0,-10, 0];\nM(1) = [0, 0, 5];"));
+    }
+
+    [Fact]
     public void AEngaste_BLivre_engaste_em_zero()
     {
         // L = 3, P = 10 at the tip and w = 2 over the span: R = 10 + 6 = 16,
@@ -56,6 +88,8 @@ public class SolverIsostaticoTests
         Vector3D[] r = viga.calcula_A(L, carga, Estados());
         Igual(0, 16, 0, r[0], 1e-9);
         Igual(0, 0, 39, r[1], 1e-9);
+        // the largest moment, 39, is at the fixed end x = 0
+        Igual(0, 39, 0, r[4], 1e-9);
 
         Dictionary<double, Vector3D>[] ditz = métodos.criaDicionarios(viga.separa_forca_momento(carga), Estados());
         Vector3D[] reacoes = viga.calcula_reacao(L, ditz[0], ditz[1]);
@@ -82,6 +116,8 @@ public class SolverIsostaticoTests
         Vector3D[] r = viga.calcula_B(L, carga, Estados());
         Igual(0, 18, 0, r[2], 1e-9);
         Igual(0, 0, -56, r[3], 1e-9);
+        // the largest moment, 56, is just before the fixed end x = L
+        Igual(4, 56, 0, r[4], 1e-9);
 
         Dictionary<double, Vector3D>[] ditz = métodos.criaDicionarios(viga.separa_forca_momento(carga), Estados());
         Vector3D[] reacoes = viga.calcula_reacao(L, ditz[0], ditz[1]);

@@ -10,8 +10,8 @@ namespace Modelador_de_Vigas
         public static Dictionary<string, bool> dict_estado = new Dictionary<string, bool>();
         /// <summary>
         /// Splits the text into forces and moments, adds the support reactions at x = 0 and x = L
-        /// into the load dictionaries, and then finds the maximum bending stress. The returned
-        /// array holds the four reaction vectors, then (max stress, position, 0).
+        /// into the load dictionaries, and then finds the maximum bending moment. The returned
+        /// array holds the four reaction vectors, then (position, largest bending moment, 0).
         /// </summary>
         public Vector3D[] calcula_A(double L, string texto, Dictionary<string, bool> dict_estados)
         {
@@ -37,15 +37,17 @@ namespace Modelador_de_Vigas
                 dicForcas.Add(0, reações[0]);
 
             if (dicForcas.ContainsKey(L))
-                dicForcas[L] = dicForcas[L] + reações[1];
+                dicForcas[L] = dicForcas[L] + reações[2];
             else
-                dicForcas.Add(L, reações[1]);
+                dicForcas.Add(L, reações[2]);
 
-            // The moment reaction is only summed in when a moment already exists at x = 0.
+            // The moment reaction at the fixed end is summed into any moment already at x = 0.
             if (dicMomentos.ContainsKey(0))
             {
-                dicMomentos[0] += reações[2];
+                dicMomentos[0] += reações[1];
             }
+            else
+                dicMomentos.Add(0, reações[1]);
             Critérios_de_Falhas C = new Critérios_de_Falhas();
             double[] retorno = C.maxTensãoFletora(dicForcas,dicMomentos);
             Vector3D maxTensãoFlexão_E_posição = new Vector3D(retorno[0],retorno[1],0);
@@ -81,7 +83,7 @@ namespace Modelador_de_Vigas
                 {
                     string head = var.Split(separador_Momento, StringSplitOptions.RemoveEmptyEntries)[0];
                     // Verifica se esse pedaçõ de texto é referente a essa variável
-                    if (!head.Contains("M(") & var.Substring(0, 2) != "M(")
+                    if (!head.Contains("M(") & !var.StartsWith("M(") & head.Trim(';', '\n', '\r') != "")
                     {
                         string pertencente = head.Split(separadors_texto, StringSplitOptions.RemoveEmptyEntries)[0];
                         int j = 1;
@@ -108,7 +110,7 @@ namespace Modelador_de_Vigas
                 }
             }
 
-            else
+            else if (pacote_forca.Length > 0)
             {
                 pacote_forca[0] = "APAGAR!";
             }
@@ -121,7 +123,7 @@ namespace Modelador_de_Vigas
                 {
                     string head = var.Split(separador_Força, StringSplitOptions.RemoveEmptyEntries)[0];
                     // Verifica se esse pedaçõ de texto é referente a essa variável
-                    if (!head.Contains("F(") & var.Substring(0, 2) != "F(")
+                    if (!head.Contains("F(") & !var.StartsWith("F(") & head.Trim(';', '\n', '\r') != "")
                     {
                         string pertencente = head.Split(separadors_texto, StringSplitOptions.RemoveEmptyEntries)[0];
                         int j = 1;
@@ -146,7 +148,7 @@ namespace Modelador_de_Vigas
                 }
             }
 
-            else
+            else if (pacote_momento.Length > 0)
             {
                 pacote_momento[0] = "APAGAR!";
             }

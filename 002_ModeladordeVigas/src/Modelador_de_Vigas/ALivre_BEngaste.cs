@@ -10,7 +10,7 @@ namespace Modelador_de_Vigas
         public static Dictionary<string, bool> dict_estado = new Dictionary<string, bool>();
         /// <summary>
         /// Same flow as calcula_A, but with the reactions taken about x = L. The returned array
-        /// holds the four reaction vectors, then (max stress, position, 0).
+        /// holds the four reaction vectors, then (position, largest bending moment, 0).
         /// </summary>
         public Vector3D[] calcula_B(double L, string texto, Dictionary<string, bool> dict_estados)
         {
@@ -33,18 +33,17 @@ namespace Modelador_de_Vigas
             else
                 dicForcas.Add(0, reações[0]);
             if (dicForcas.ContainsKey(L))
-                dicForcas[L] = dicForcas[L] + reações[1];
+                dicForcas[L] = dicForcas[L] + reações[2];
             else
-                dicForcas.Add(L, reações[1]);
+                dicForcas.Add(L, reações[2]);
 
-            // Unlike calcula_A, a moment entry at L is created when none exists, so the slot-2
-            // reaction is always included.
+            // The moment reaction at the fixed end B is summed into any moment already at x = L.
             if (dicMomentos.ContainsKey(L))
             {
-                dicMomentos[L] += reações[2];
+                dicMomentos[L] += reações[3];
             }
             else
-                dicMomentos.Add(L, reações[2]);
+                dicMomentos.Add(L, reações[3]);
             Critérios_de_Falhas C = new Critérios_de_Falhas();
             double[] retorno = C.maxTensãoFletora(dicForcas, dicMomentos);
             Vector3D maxTensãoFlexão_E_posição = new Vector3D(retorno[0], retorno[1], 0);
@@ -78,7 +77,7 @@ namespace Modelador_de_Vigas
                 {
                     string head = var.Split(separador_Momento, StringSplitOptions.RemoveEmptyEntries)[0];
                     // Verifica se esse pedaçõ de texto é referente a essa variável
-                    if (!head.Contains("M(") & var.Substring(0, 2) != "M(")
+                    if (!head.Contains("M(") & !var.StartsWith("M(") & head.Trim(';', '\n', '\r') != "")
                     {
                         string pertencente = head.Split(separadors_texto, StringSplitOptions.RemoveEmptyEntries)[0];
                         int j = 1;
@@ -104,9 +103,9 @@ namespace Modelador_de_Vigas
                 }
             }
 
-            else
+            else if (pacote_forca.Length > 0)
             {
-                // With no "F(" present, entry 0 is the whole text, so it is marked to be dropped.
+                // With no "F(" present, entry 0, if any, is the whole text, so it is marked to be dropped.
                 pacote_forca[0] = "APAGAR!";
             }
 
@@ -118,7 +117,7 @@ namespace Modelador_de_Vigas
                 {
                     string head = var.Split(separador_Força, StringSplitOptions.RemoveEmptyEntries)[0];
                     // Verifica se esse pedaçõ de texto é referente a essa variável
-                    if (!head.Contains("F(") & var.Substring(0, 2) != "F(")
+                    if (!head.Contains("F(") & !var.StartsWith("F(") & head.Trim(';', '\n', '\r') != "")
                     {
                         string pertencente = head.Split(separadors_texto, StringSplitOptions.RemoveEmptyEntries)[0];
                         int j = 1;
@@ -143,7 +142,7 @@ namespace Modelador_de_Vigas
                 }
             }
 
-            else
+            else if (pacote_momento.Length > 0)
             {
                 pacote_momento[0] = "APAGAR!";
             }

@@ -175,9 +175,9 @@ namespace TiposDeDados
             return d;
         }
         /// <summary>
-        /// The unit is also written into the passed Normal and Cisalhante objects, so they are
-        /// changed in place. An unrecognised unit leaves the multiplier at 0, and then all the
-        /// pascal values become 0.
+        /// The unit and its multiplier are also written into the passed Normal and Cisalhante
+        /// objects, so they are changed in place. An unrecognised unit leaves the multiplier at 0,
+        /// and then all the pascal values become 0.
         /// </summary>
         public Tensão3D(Vector3D ponto, Normal normal, Cisalhante cisalhante, string unidade)
         {
@@ -191,20 +191,21 @@ namespace TiposDeDados
             if (unidade == "Pa" || unidade == "pa") { multiplicador = 1; }
             if (unidade == "kPa" || unidade == "KPa") { multiplicador = 1000; }
             if (unidade == "mPa" || unidade == "MPa") { multiplicador = 1000000; }
-            // Scaling by the multiplier keeps the unit label, so TNormalPa still carries the
-            // original unit string while its values are in pascals.
+            // The scaled copies hold pascals, so they are labelled "Pa" with a multiplier of 1.
             this.TNormalPa = TNormal * multiplicador;
             this.TCisalhantePa = TCisalhante * multiplicador;
+            TNormalPa.Unidade = TCisalhantePa.Unidade = "Pa";
+            TNormalPa.Multiplicador = TCisalhantePa.Multiplicador = 1;
             this.Multiplicador = multiplicador;
+            TNormal.Multiplicador = TCisalhante.Multiplicador = multiplicador;
 
         }
         /// <summary>
-        /// The component sums come back in pascals with "Pa", but they are then labelled "kPa", so
-        /// the new object's pascal values are multiplied by 1000 again.
+        /// The component sums come back in pascals, so the new stress is in "Pa".
         /// </summary>
         public static Tensão3D operator +(Tensão3D left, Tensão3D right)
         {
-            return new Tensão3D(left.PontoDeAplicação, left.TNormal + right.TNormal, left.TCisalhante + right.TCisalhante, "kPa");
+            return new Tensão3D(left.PontoDeAplicação, left.TNormal + right.TNormal, left.TCisalhante + right.TCisalhante, "Pa");
         }
     }
 
