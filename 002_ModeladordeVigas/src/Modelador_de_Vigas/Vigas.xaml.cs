@@ -158,25 +158,25 @@ namespace Modelador_de_Vigas
         }
 
         /// <summary>
-        /// Appends one distributed load as "W(start, end) = [x, y, z]; ". The direction is read
-        /// from the point-load combo box, not from the distributed-load one.
+        /// Appends one distributed load as "W(start, end) = [x, y, z]; ", in the direction chosen in
+        /// the distributed-load combo box.
         /// </summary>
         private void adicionar_forcaDistribuida_button_Click(object sender, RoutedEventArgs e)
         {
             string texto_add = "";
             string temp = "W(" + pontoA_forcaDistribuida_Copy2.Text + ", " + pontoB_forcaDistribuida_Copy2.Text + ") = [" + forca_Distribuida_textBox1.Text + "]";
 
-            if (direcao_forca_comboBox1.Text == "x [normal]")
+            if (direcao_forcaDistribuida_comboBox1.Text == "x [normal]")
             {
                 texto_add = "W(" + pontoA_forcaDistribuida_Copy2.Text + ", " + pontoB_forcaDistribuida_Copy2.Text + ") = [" + forca_Distribuida_textBox1.Text + ", 0, 0]; \n";
             }
 
-            if (direcao_forca_comboBox1.Text == "y")
+            if (direcao_forcaDistribuida_comboBox1.Text == "y")
             {
                 texto_add = "W(" + pontoA_forcaDistribuida_Copy2.Text + ", " + pontoB_forcaDistribuida_Copy2.Text + ") = [0," + forca_Distribuida_textBox1.Text + ", 0]; \n";
             }
 
-            if (direcao_forca_comboBox1.Text == "z")
+            if (direcao_forcaDistribuida_comboBox1.Text == "z")
             {
                 texto_add = "W(" + pontoA_forcaDistribuida_Copy2.Text + ", " + pontoB_forcaDistribuida_Copy2.Text + ") = [0, 0, " + forca_Distribuida_textBox1.Text + "]; \n";
             }
@@ -226,8 +226,7 @@ namespace Modelador_de_Vigas
 
         /// <summary>
         /// Runs the full calculation and refreshes both chart frames. Any exception, including a
-        /// length that does not parse, is swallowed here, so a failed run leaves the previous
-        /// tables in place with no message.
+        /// length that does not parse, is shown in a message box.
         /// </summary>
         private void calcular_button_Click(object sender, RoutedEventArgs e)
         {
@@ -237,8 +236,10 @@ namespace Modelador_de_Vigas
                 PaginaGraficosCortantes.Refresh();
                 PaginaGraficosFletores.Refresh();
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
 
@@ -263,11 +264,11 @@ namespace Modelador_de_Vigas
 
             Vector3D[] reacoes = biApoiado.calcula_reacao(L_parcial, dicForças, dicMomentos);
 
-            // Dictionary.Add throws if a point load was already entered at exactly 0 or at L.
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            // soma adds to a point load already entered at exactly 0 or at L.
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
             // The only moment reaction of a simply supported beam is the torsion at A.
-            dicMomentos.Add(0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
 
@@ -341,14 +342,14 @@ namespace Modelador_de_Vigas
                 txt_Q.Add(string.Format("{0} # {1} # {2} # {3} # {4} # {5}", id, pos, Q_antes, Q_Depois, modulo_antes, modulo_depois));
             }
 
-            // The files are truncated before the asynchronous writes; the writes are not awaited,
-            // so they may still be running when this method returns.
+            // The files are emptied and then written whole before this method returns, so the
+            // chart pages refreshed next read the complete tables.
             CriaArquivosTemporários();
 
             string path_MF = @"MF";
-            File.WriteAllLinesAsync(path_MF, txt_MF);
+            File.WriteAllLines(path_MF, txt_MF);
             string path_Q = @"Q";
-            File.WriteAllLinesAsync(path_Q, txt_Q);
+            File.WriteAllLines(path_Q, txt_Q);
 
         }
 
@@ -382,13 +383,12 @@ namespace Modelador_de_Vigas
 
         private void abre_pagina(object sender, RoutedEventArgs e)
         {
-            Process.Start("https://www.facebook.com/ExampleBeamStudio");
+            Process.Start(new ProcessStartInfo("https://www.facebook.com/ExampleBeamStudio") { UseShellExecute = true });
         }
 
         /// <summary>
-        /// Fixed at A, free at B. The reaction at A is put at x = 0; the reaction at L is added to
-        /// any load already there instead of replacing it, since the free end can carry a user load
-        /// at exactly L.
+        /// Fixed at A, free at B. The reactions at A are added at x = 0 and the (zero) one at L is
+        /// added at L, each to any load already there.
         /// </summary>
         private Vector3D[] calculaReações_AEngaste_BLivre(double L_parcial)
         {
@@ -404,13 +404,13 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             Vector3D[] reacoes = aEngaste_BLivre.calcula_reacao(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
             if (dicForças.ContainsKey(L_parcial))
                 dicForças[L_parcial] += reacoes[2];
             else
                 dicForças.Add(L_parcial, reacoes[2]);
             // The fixed-end moment comes from index 1 of the rounded solver result.
-            dicMomentos.Add(0, reacoes_testes[1]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes_testes[1]);
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
             return reacoes_testes;
@@ -441,8 +441,8 @@ namespace Modelador_de_Vigas
                 dicForças[0] += reacoes[0];
             else
                 dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
             return reacoes_testes;
@@ -469,12 +469,12 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             var reacoes = biEngastado.calcula_sobreposição(L_parcial, dicForças, dicMomentos);
 
-            // These Adds throw if the user already placed a force or moment at exactly 0 or L.
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            // soma adds to a force or moment the user already placed at exactly 0 or L.
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
 
-            dicMomentos.Add(0, reacoes[1]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
@@ -500,11 +500,11 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             var reacoes = aEngaste_BRolete.calcula_sobreposição(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
 
-            dicMomentos.Add(0, reacoes[1]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
@@ -527,11 +527,11 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             var reacoes = aEngaste_BRolMovel.calcula_sobreposição(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
 
-            dicMomentos.Add(0, reacoes[1]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
@@ -557,11 +557,11 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             var reacoes = aRolete_BEngaste.calcula_sobreposição(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
 
-            dicMomentos.Add(0, reacoes[1]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();
@@ -586,11 +586,11 @@ namespace Modelador_de_Vigas
             Dictionary<double, Vector3D> dicMomentos = ditz[1];
             var reacoes = aRolMovel_BEngaste.calcula_sobreposição(L_parcial, dicForças, dicMomentos);
 
-            dicForças.Add(0, reacoes[0]);
-            dicForças.Add(L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
 
-            dicMomentos.Add(0, reacoes[1]);
-            dicMomentos.Add(L_parcial, reacoes[3]);
+            VigaHiperestatica.soma(dicMomentos, 0, reacoes[1]);
+            VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
 
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
             GraficoFletores();

@@ -65,11 +65,17 @@ namespace Modelador_de_Vigas
             this.GraficoCortanteZY.Axes.Add(new LinearAxis { Title = "x", Unit = "mm", Position = AxisPosition.Bottom });
             this.GraficoCortanteZY.Annotations.Add(new LineAnnotation { MinimumY = 0, Color = OxyColors.Black, LineStyle = OxyPlot.LineStyle.Solid }); //Barra Horizontal Preta
 
-            // System.Timers.Timer raises Elapsed on a thread-pool thread, not on the UI thread.
-            // The first refresh comes 1.5 s after construction.
+            // The markup binds the plot views to the two models, so it is loaded once they exist.
+            InitializeComponent();
+
+            // System.Timers.Timer raises Elapsed on a thread-pool thread, so each refresh is handed
+            // to the UI thread, where the plot views render the same series. The first refresh
+            // comes 1.5 s after construction; the timer stops while the page is unloaded.
             System.Timers.Timer timer = new System.Timers.Timer(1500);
-            timer.Elapsed += new ElapsedEventHandler(Timer_Elapsed);
+            timer.Elapsed += (s, ev) => Dispatcher.Invoke(() => Timer_Elapsed(s, ev));
             timer.Start();
+            Unloaded += (s, ev) => timer.Stop();
+            Loaded += (s, ev) => timer.Start();
             
             count = 0;
 

@@ -20,9 +20,8 @@ namespace Modelador_de_Vigas
             InitializeComponent();
         }
         /// <summary>
-        /// Each handler replaces Viga.Transform outright, so only the rotation from the bar moved
-        /// last is shown; the other bar keeps its value and label but its angle is dropped until it
-        /// is moved again.
+        /// Each handler sets both rotations, about X from the vertical bar and then about Y from the
+        /// horizontal bar, so moving one bar keeps the other's angle.
         /// </summary>
         private void BarraVertical_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
@@ -32,7 +31,7 @@ namespace Modelador_de_Vigas
             // Rotate the top object.
             AxisAngleRotation3D axis_angle = new AxisAngleRotation3D(new Vector3D(1, 0, 0), barraVertical.Value);
 
-            Viga.Transform = new RotateTransform3D(axis_angle);
+            Viga.Transform = new Transform3DGroup { Children = { new RotateTransform3D(axis_angle), new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(0, 1, 0), barraHorizontal.Value)) } };
         }
 
         /// <summary>
@@ -44,7 +43,7 @@ namespace Modelador_de_Vigas
             // Rotate the top object.
             AxisAngleRotation3D axis_angle = new AxisAngleRotation3D(new Vector3D(0, 1, 0), barraHorizontal.Value);
 
-            Viga.Transform = new RotateTransform3D(axis_angle);
+            Viga.Transform = new Transform3DGroup { Children = { new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(1, 0, 0), barraVertical.Value)), new RotateTransform3D(axis_angle) } };
         }
 
 

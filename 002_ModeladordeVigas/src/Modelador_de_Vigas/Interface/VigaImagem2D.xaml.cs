@@ -399,9 +399,10 @@ namespace Modelador_de_Vigas.Interface
                 circulos.Height = offsetAltura;
 
                 this.canvas.Children.Add(circulos);
-                // All six circles get the same position: the support's origin at the top left.
-                Canvas.SetTop(circulos, posiçãoV);
-                Canvas.SetLeft(circulos, posiçãoH);
+                // Circle tops line up with the triangle's base, so they rest on the ground line;
+                // they are spaced 13 apart from its left end, like the hatch strokes.
+                Canvas.SetTop(circulos, posiçãoV + altura + altitude);
+                Canvas.SetLeft(circulos, posiçãoH + linhaHorIn.X1 + i * 13);
             }
         }
         /// <summary>

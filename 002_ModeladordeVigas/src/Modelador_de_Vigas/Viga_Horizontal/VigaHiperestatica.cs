@@ -140,7 +140,7 @@ namespace Modelador_de_Vigas.Viga_Horizontal
             return new double[] { V_A, K_A, V_B, K_B };
         }
 
-        static void soma(Dictionary<double, Vector3D> dicionario, double x, Vector3D valor)
+        internal static void soma(Dictionary<double, Vector3D> dicionario, double x, Vector3D valor)
         {
             if (dicionario.ContainsKey(x))
                 dicionario[x] = dicionario[x] + valor;
