@@ -95,7 +95,7 @@ namespace Updater
                 }
                 catch
                 {
-
+                    Console.WriteLine("Não foi possível instalar a atualização");
                 }
             }
 
@@ -141,7 +141,8 @@ namespace Updater
             }
             catch { }
 
-            if (versão_new != versaoBeam)
+            // An empty version means the manifest could not be read, so there is nothing to fetch.
+            if (versão_new != "" && versão_new != versaoBeam)
             {
                 retorno = true;
             }
@@ -217,6 +218,7 @@ namespace Updater
             {
                 Console.WriteLine("Erro ao acessar o servidor, o download será direcionado para outro server");
             }
+            client.Dispose();
 
             string link = "";
             string versão = "";
