@@ -405,10 +405,7 @@ namespace Modelador_de_Vigas
             Vector3D[] reacoes = aEngaste_BLivre.calcula_reacao(L_parcial, dicForças, dicMomentos);
 
             VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
-            if (dicForças.ContainsKey(L_parcial))
-                dicForças[L_parcial] += reacoes[2];
-            else
-                dicForças.Add(L_parcial, reacoes[2]);
+            VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
             // The fixed-end moment comes from index 1 of the rounded solver result.
             VigaHiperestatica.soma(dicMomentos, 0, reacoes_testes[1]);
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
@@ -437,10 +434,7 @@ namespace Modelador_de_Vigas
             Vector3D[] reacoes = aLivre_BEngaste.calcula_reacao(L_parcial, dicForças, dicMomentos);
 
             // The free end at 0 can carry a user load, so the (zero) reaction is added to it.
-            if (dicForças.ContainsKey(0))
-                dicForças[0] += reacoes[0];
-            else
-                dicForças.Add(0, reacoes[0]);
+            VigaHiperestatica.soma(dicForças, 0, reacoes[0]);
             VigaHiperestatica.soma(dicForças, L_parcial, reacoes[2]);
             VigaHiperestatica.soma(dicMomentos, L_parcial, reacoes[3]);
             FletoresCortates_Listagem_e_TXT(dicForças, dicMomentos);
