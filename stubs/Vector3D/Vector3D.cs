@@ -33,6 +33,6 @@ namespace System.Windows.Media.Media3D
     }
 }
 
-// WPF namespaces that M_todos_Comuns.cs imports and that do not exist on Linux.
+// WPF namespaces that Metodos_Comuns.cs imports and that do not exist on Linux.
 namespace System.Windows.Baml2006 { }
 namespace System.Windows.Controls { }
