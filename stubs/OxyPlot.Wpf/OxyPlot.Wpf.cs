@@ -1,5 +1,5 @@
 // Stand-in for OxyPlot.Wpf, which is not served here: only the members the chart pages of
-// 002_ModeladordeVigas call. PlotView holds its Model but does not draw; the PNG exports are
+// src/ModeladorDeVigas call. PlotView holds its Model but does not draw; the PNG exports are
 // drawn by OxyPlot.SkiaSharp's PngExporter, and ExportToFile writes any exporter to a file.
 using System.IO;
 using System.Windows;

@@ -1,5 +1,5 @@
 // Stand-in for WPF's System.Windows.Media.Media3D.Vector3D, which does not run on Linux: lets the
-// statics code of 002_ModeladordeVigas compile and run in the Linux tests, with only the members
+// statics code of src/ModeladorDeVigas compile and run in the Linux tests, with only the members
 // that code uses.
 namespace System.Windows.Media.Media3D
 {
