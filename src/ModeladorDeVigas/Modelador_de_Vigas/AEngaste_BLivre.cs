@@ -184,7 +184,6 @@ namespace Modelador_de_Vigas
             Vector3D momento_teste = new Vector3D(0, 0, 0);
             Vector3D reação_força_A = new Vector3D(0, 0, 0);
             Vector3D reação_momento_A = new Vector3D(0, 0, 0);
-            Vector3D reação_momento_B = new Vector3D(0, 0, 0);
 
             foreach (KeyValuePair<double, Vector3D> kvp in dicForcas)
             {
@@ -199,23 +198,23 @@ namespace Modelador_de_Vigas
 
                 // Calculo das reações de apoio, a soma de todas as forças aplicadas com as reações de apoio precisam ser iguais a zero. 
                 reação_força_A -= kvp.Value;
-                reação_momento_B.X -= momento.X;
-                reação_momento_B.Y -= momento.Y;
-                reação_momento_B.Z -= momento.Z;
+                reação_momento_A.X -= momento.X;
+                reação_momento_A.Y -= momento.Y;
+                reação_momento_A.Z -= momento.Z;
             }
             // Applied pure moments have no arm, so they are subtracted directly to keep the total
             // moment at zero.
             foreach (KeyValuePair<double, Vector3D> kvp in dicMomentos)
             {
                 // Calculo as reações de apoio, soma de todos os momentos precisam resultar em zero.
-                reação_momento_B.X -= kvp.Value.X;
-                reação_momento_B.Y -= kvp.Value.Y;
-                reação_momento_B.Z -= kvp.Value.Z;
+                reação_momento_A.X -= kvp.Value.X;
+                reação_momento_A.Y -= kvp.Value.Y;
+                reação_momento_A.Z -= kvp.Value.Z;
             }
 
             // Slots 2 and 3 are always zero here. The caller reads slots 0 and 1 for this support
             // layout.
-            Vector3D[] retorno = { reação_força_A, reação_momento_B , new Vector3D(0, 0, 0), new Vector3D(0, 0, 0) };
+            Vector3D[] retorno = { reação_força_A, reação_momento_A , new Vector3D(0, 0, 0), new Vector3D(0, 0, 0) };
             return retorno;
         }
     }

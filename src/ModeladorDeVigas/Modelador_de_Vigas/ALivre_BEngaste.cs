@@ -175,7 +175,6 @@ namespace Modelador_de_Vigas
         {
             Vector3D momento_teste = new Vector3D(0, 0, 0);
             Vector3D reação_força_B = new Vector3D(0, 0, 0);
-            Vector3D reação_momento_A = new Vector3D(0, 0, 0);
             Vector3D reação_momento_B = new Vector3D(0, 0, 0);
 
             foreach (KeyValuePair<double, Vector3D> kvp in dicForcas)
@@ -190,23 +189,23 @@ namespace Modelador_de_Vigas
 
                 // Calculo das reações de apoio, a soma de todas as forças aplicadas com as reações de apoio precisam ser iguais a zero. 
                 reação_força_B -= kvp.Value;
-                reação_momento_A.X -= momento.X;
-                reação_momento_A.Y -= momento.Y;
-                reação_momento_A.Z -= momento.Z;
+                reação_momento_B.X -= momento.X;
+                reação_momento_B.Y -= momento.Y;
+                reação_momento_B.Z -= momento.Z;
             }
             // Pure moments carry no arm and are subtracted directly so that the moments sum to
             // zero.
             foreach (KeyValuePair<double, Vector3D> kvp in dicMomentos)
             {
                 // Calculo as reações de apoio, soma de todos os momentos precisam resultar em zero.
-                reação_momento_A.X -= kvp.Value.X;
-                reação_momento_A.Y -= kvp.Value.Y;
-                reação_momento_A.Z -= kvp.Value.Z;
+                reação_momento_B.X -= kvp.Value.X;
+                reação_momento_B.Y -= kvp.Value.Y;
+                reação_momento_B.Z -= kvp.Value.Z;
             }
 
             // Slots 0 and 1 are always zero. The caller reads slots 2 and 3 for this support
             // layout.
-            Vector3D[] retorno = { new Vector3D(0, 0, 0), new Vector3D(0, 0, 0), reação_força_B, reação_momento_A };
+            Vector3D[] retorno = { new Vector3D(0, 0, 0), new Vector3D(0, 0, 0), reação_força_B, reação_momento_B };
             return retorno;
         }
     }
