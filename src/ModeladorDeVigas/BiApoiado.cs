@@ -88,13 +88,12 @@ public class BiApoiado
     public string[] separa_forca_momento(string texto)
     {
         texto = string.Join("", texto.Split(' '));
-        string[] a = { "M(", "F(" };
         string[] a2 = { "M(" };
         string[] a3 = { "F(" };
         string[] a4 = { ";", "\n", "\r" };
 
-        string[] texto_distintivo_f = texto.ToString().Split(a3, StringSplitOptions.RemoveEmptyEntries);
-        string[] texto_distintivo_m = texto.ToString().Split(a2, StringSplitOptions.RemoveEmptyEntries);
+        string[] texto_distintivo_f = texto.Split(a3, StringSplitOptions.RemoveEmptyEntries);
+        string[] texto_distintivo_m = texto.Split(a2, StringSplitOptions.RemoveEmptyEntries);
 
         // dando split no elemento que termina em F (contém set de Primeira string) modificando seu valor
         // Primeiro caso: só existe F na entrada;
@@ -190,11 +189,9 @@ public class BiApoiado
         // For each force at x, r × F with r = (x,0,0) gives the moment about A. Reactions at B
         // come from dividing the moment sums by L, so L must not be zero. For example, a force Y =
         // -10 at x = 2 with L = 4 gives B.Y = 5.
-        Vector3D MRA = new Vector3D(0, 0, 0);
         Vector3D FA = new Vector3D(0, 0, 0);
         Vector3D FRBx_momento_y_z = new Vector3D(0, 0, 0);
         Vector3D F_tudo = new Vector3D(0, 0, 0);
-        Vector3D MRB = new Vector3D(0, 0, 0);
         Vector3D M_tudo = new Vector3D(0, 0, 0);
         Vector3D T = new Vector3D(0, 0, 0);
         // realiza contas dos valores de força e momento, vetorialmente em cada caso
@@ -202,9 +199,7 @@ public class BiApoiado
         {
             Vector3D e = new Vector3D(f.Key, 0, 0);
             Vector3D fo = f.Value;
-            Vector3D aux;
-            aux = new Vector3D();
-            aux = Vector3D.CrossProduct(e, fo);
+            Vector3D aux = Vector3D.CrossProduct(e, fo);
             M_tudo = M_tudo + aux;
             FA = FA - f.Value;
             // Torsion accumulates into T, the only moment reaction at A, when B does not hold it.

@@ -25,8 +25,7 @@ public class Critérios_de_Falhas
                 double d = x0 - forças.Key;
                 Vector3D rr = new Vector3D(d, 0, 0);
                 Vector3D F = forças.Value;
-                Vector3D r = new Vector3D();
-                r = Vector3D.CrossProduct(rr, F); // mult entre vetores
+                Vector3D r = Vector3D.CrossProduct(rr, F); // mult entre vetores
                 momento_fletor += r;
             }
         }
@@ -53,8 +52,7 @@ public class Critérios_de_Falhas
                 double d = x0 - forças.Key;
                 Vector3D rr = new Vector3D(d, 0, 0);
                 Vector3D F = forças.Value;
-                Vector3D r = new Vector3D();
-                r = Vector3D.CrossProduct(rr, F); // mult entre vetores
+                Vector3D r = Vector3D.CrossProduct(rr, F); // mult entre vetores
                 momento_fletor += r;
             }
         }
@@ -229,7 +227,7 @@ public class Critérios_de_Falhas
         double antes = dicionario_Fletores_Modulos.Aggregate((x, y) => x.Value[0] > y.Value[0] ? x : y).Key;
         double depois = dicionario_Fletores_Modulos.Aggregate((x, y) => x.Value[1] > y.Value[1] ? x : y).Key;
 
-        double[] saída = new double[2];
+        double[] saída;
         if (dicionario_Fletores_Modulos[antes][0] > dicionario_Fletores_Modulos[depois][1])
             saída = new double[] { antes, dicionario_Fletores_Modulos[antes][0] };
         else saída = new double[] { depois, dicionario_Fletores_Modulos[depois][1] };

@@ -186,14 +186,10 @@ public class Métodos_Comuns
             }
             else
             {
-                // Each pass writes the same vector, so the result equals a single assignment.
-                for (int i = 0; i < 3; i++)
-                {
-                    double v1_m = (array_m[0]);
-                    double v2_m = (array_m[1]);
-                    double v3_m = (array_m[2]);
-                    momentos_dicionario[key_m] = new Vector3D(v1_m, v2_m, v3_m);
-                }
+                double v1_m = (array_m[0]);
+                double v2_m = (array_m[1]);
+                double v3_m = (array_m[2]);
+                momentos_dicionario[key_m] = new Vector3D(v1_m, v2_m, v3_m);
             }
         }
         return new Dictionary<double, Vector3D>[2] { forças_dicionario, momentos_dicionario };
@@ -212,7 +208,6 @@ public class Métodos_Comuns
     /// </summary>
     public string ForçasDistribuidas(string richtext, double comprimento)
     {
-        string[] operadores = new string[3] { "M", "F", "W" };
         string[] lista = richtext.Split(new string[2] { "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
         string adesivo = "";
         int i = 0;
@@ -236,7 +231,6 @@ public class Métodos_Comuns
                 // delta
                 double modulo_reduzido = módulo / tamanho_discretização;
 
-                string módulo_distribuido = "";
                 string vetorial = linha.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries)[1];
                 string[] vetorial_reduzido = vetorial.Split(new string[] { ",", "[", "]", " ", ";" }, StringSplitOptions.RemoveEmptyEntries);
                 vetorial_reduzido[0] = (modulo_reduzido * double.Parse(vetorial_reduzido[0])).ToString();
@@ -249,9 +243,7 @@ public class Métodos_Comuns
                 int j = 0;
                 foreach (var aux in array_auxiliar)
                 {
-                    string adesivo_aux = "";
-
-                    adesivo_aux = "F(" + (x_inicial + (j + 0.500000) * modulo_reduzido).ToString() + ") = " + vetorial;
+                    string adesivo_aux = "F(" + (x_inicial + (j + 0.500000) * modulo_reduzido).ToString() + ") = " + vetorial;
 
                     array_auxiliar[j] = adesivo_aux;
 

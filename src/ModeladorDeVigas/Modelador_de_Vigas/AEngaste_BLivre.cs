@@ -66,15 +66,14 @@ namespace Modelador_de_Vigas
             texto = string.Join("", texto.Split(' '));
 
 
-            string[] parametros_separados = { "M(" , "F(" };// Vetor com as diferentes variáveis presente no texto
             string[] separador_Momento = { "M(" };// Vetor com as diferentes variáveis presente no texto
             string[] separador_Força = { "F(" };
             string[] separadors_texto = { ";", "\n","\r"};
 
             // Splitting on "F(" leaves chunks that may still run on into a following "M(...)". The
             // loop below cuts each chunk at "M(", then at ';' or a line break.
-            string[] pacote_forca = texto.ToString().Split(separador_Força, StringSplitOptions.RemoveEmptyEntries);
-            string[] pacote_momento = texto.ToString().Split(separador_Momento, StringSplitOptions.RemoveEmptyEntries);
+            string[] pacote_forca = texto.Split(separador_Força, StringSplitOptions.RemoveEmptyEntries);
+            string[] pacote_momento = texto.Split(separador_Momento, StringSplitOptions.RemoveEmptyEntries);
             int i = 0;
 
             if(texto.Contains("F("))
@@ -181,20 +180,16 @@ namespace Modelador_de_Vigas
         /// </summary>
         public Vector3D[] calcula_reacao(double L, Dictionary<double, Vector3D> dicForcas, Dictionary<double, Vector3D> dicMomentos)
         {
-            Vector3D momento_teste = new Vector3D(0, 0, 0);
             Vector3D reação_força_A = new Vector3D(0, 0, 0);
             Vector3D reação_momento_A = new Vector3D(0, 0, 0);
 
             foreach (KeyValuePair<double, Vector3D> kvp in dicForcas)
             {
+                // Distância em relação a origem X = 0 onde esta localizado o apoiado A.
                 Vector3D local = new Vector3D(kvp.Key, 0, 0);
                 Vector3D aplicação = kvp.Value;
 
-                Vector3D momento;
-                momento = Vector3D.CrossProduct(local, aplicação);
-
-                // Distância em relação a origem X = 0 onde esta localizado o apoiado A.
-                momento_teste += momento;
+                Vector3D momento = Vector3D.CrossProduct(local, aplicação);
 
                 // Calculo das reações de apoio, a soma de todas as forças aplicadas com as reações de apoio precisam ser iguais a zero. 
                 reação_força_A -= kvp.Value;
