@@ -49,9 +49,6 @@ namespace Modelador_de_Vigas
 
         public GraficosCortantes_Fase2()
         {
-            CultureInfo FormatoPadrao = (CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
-            FormatoPadrao.NumberFormat.NumberDecimalSeparator = ".";
-
             this.GraficoModuloCortante = new PlotModel { Title = "Módulo Cortante"};
             this.GraficoModuloCortante.Series.Add(areaSeriesModulo);
             this.GraficoModuloCortante.Axes.Add(new LinearAxis { Title = "Q", Unit = "N", Position = AxisPosition.Left});
@@ -239,8 +236,6 @@ namespace Modelador_de_Vigas
 
         private void PNG_button_Click(object sender, RoutedEventArgs e)
         {
-            string pathParaSalvarArquivos = (new FileInfo((Assembly.GetEntryAssembly()).Location)).Directory.ToString();
-
             var filePath1 = "ModuloCortante.png";
 
             // A bare file name, so the PNG is written to the working directory. It is 1500x750 at
@@ -253,8 +248,6 @@ namespace Modelador_de_Vigas
 
         private void PDF_Modulo_button_Click(object sender, RoutedEventArgs e)
         {
-            string pathParaSalvarArquivos = (new FileInfo((Assembly.GetEntryAssembly()).Location)).Directory.ToString();
-
             var exporter = new PdfExporter { Width = 1500, Height = 750 };
             // Written to the working directory with the same 1500x750 size as the PNG export.
             exporter.ExportToFile(GraficoModuloCortante, "ModuloCortante.pdf");
@@ -280,8 +273,6 @@ namespace Modelador_de_Vigas
 
         private void PNG_ZY_button_Click(object sender, RoutedEventArgs e)
         {
-            string pathParaSalvarArquivos = (new FileInfo((Assembly.GetEntryAssembly()).Location)).Directory.ToString();
-
             var filePath1 = "ZYCortante.png";
 
 
@@ -295,8 +286,6 @@ namespace Modelador_de_Vigas
 
         private void PDF_ZY_button_Click(object sender, RoutedEventArgs e)
         {
-            string pathParaSalvarArquivos = (new FileInfo((Assembly.GetEntryAssembly()).Location)).Directory.ToString();
-
             var exporter = new PdfExporter { Width = 1500, Height = 750 };
             exporter.ExportToFile(GraficoCortanteZY, "ZYCortante.pdf");
         }

@@ -27,9 +27,6 @@ namespace Modelador_de_Vigas {
         public LineSeries lineSeriesY;
 
         public GraficosFletores() {
-            var culture = (CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
-            culture.NumberFormat.NumberDecimalSeparator = ".";
-
             //Grafico Modulo do Momento Fletor
             GraficoModuloFletor = new PlotModel { Title = "Módulo Momento Fletor" };
             // The magnitude is drawn in black and its title is replaced with the maximum value
@@ -270,29 +267,23 @@ namespace Modelador_de_Vigas {
         // funçoes dos botões de imagens PNG, PDF e Ctrl+C
         private void PNG_button_Click(object sender, RoutedEventArgs e) {
 
-            var fileInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
-            string path = fileInfo.Directory.ToString();
-
             string output = "ModuloFletor.png";               
             // The relative file name is resolved against the current working directory at 1500 by
             // 750 pixels and 96 dpi, and an existing file is overwritten.
             PngExporter.Export(GraficoModuloFletor, output, 1500, 750, OxyColors.White, 96);
 
 
-            MessageBoxResult result = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
 
         }
 
         private void PDF_Modulo_button_Click(object sender, RoutedEventArgs e) {
 
-            var fileInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
-            string path = fileInfo.Directory.ToString();
-
             var exporter = new PdfExporter { Width = 1500, Height = 750 };
             // The PDF goes to the current working directory with the same 1500 by 750 size as the
             // PNG.
             exporter.ExportToFile(GraficoModuloFletor, "ModuloFletor.pdf");
-            MessageBoxResult result = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
 
         }
 
@@ -314,25 +305,19 @@ namespace Modelador_de_Vigas {
 
         private void PNG_ZY_button_Click(object sender, RoutedEventArgs e) {
        
-            var fileInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
-            string path = fileInfo.Directory.ToString();
-
             string output = "ZYFletor.png";
             // The file name differs from the magnitude export, so the two charts do not overwrite
             // each other.
             PngExporter.Export(GraficoFletorZY, output, 1500, 750, OxyColors.White, 96);
-            MessageBoxResult result = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
 
         }
 
         private void PDF_ZY_button_Click(object sender, RoutedEventArgs e) {
 
-            var fileInfo = new FileInfo(Assembly.GetEntryAssembly().Location);
-            string path = fileInfo.Directory.ToString();
-
             var exporter = new PdfExporter { Width = 1500, Height = 750 };
             exporter.ExportToFile(GraficoFletorZY, "ZYFletor.pdf");
-            MessageBoxResult result = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
 
         }
 

@@ -164,7 +164,6 @@ namespace Modelador_de_Vigas
         private void adicionar_forcaDistribuida_button_Click(object sender, RoutedEventArgs e)
         {
             string texto_add = "";
-            string temp = "W(" + pontoA_forcaDistribuida_Copy2.Text + ", " + pontoB_forcaDistribuida_Copy2.Text + ") = [" + forca_Distribuida_textBox1.Text + "]";
 
             if (direcao_forcaDistribuida_comboBox1.Text == "x [normal]")
             {
@@ -287,11 +286,8 @@ namespace Modelador_de_Vigas
         {
             Critérios_de_Falhas falhas = new Critérios_de_Falhas();
             Métodos_Comuns metodos_comuns = new Métodos_Comuns();
-            Dictionary<double, Vector3D[]> momentos_fletores = new Dictionary<double, Vector3D[]>();
-            Dictionary<double, Vector3D[]> cortantes_fletores = new Dictionary<double, Vector3D[]>();
-
-            momentos_fletores = falhas.MomentosFletores(dicForças, dicMomentos);
-            cortantes_fletores = falhas.Cortantes(dicForças, dicMomentos);
+            Dictionary<double, Vector3D[]> momentos_fletores = falhas.MomentosFletores(dicForças, dicMomentos);
+            Dictionary<double, Vector3D[]> cortantes_fletores = falhas.Cortantes(dicForças, dicMomentos);
 
 
             Dictionary<double, double[]> momentos_fletores_modulo = falhas.modulo_dos_momentos_fletores(momentos_fletores);
@@ -355,12 +351,10 @@ namespace Modelador_de_Vigas
 
         /// <summary>
         /// Makes sure the files "MF" and "Q" exist and are empty. The paths are relative, so they
-        /// land in the current working directory; the executable folder computed here is not used
-        /// for them.
+        /// land in the current working directory.
         /// </summary>
         public void CriaArquivosTemporários()
         {
-            string exePath = new System.IO.FileInfo(Assembly.GetEntryAssembly().Location).Directory.ToString();
             string path_MF = @"MF";
             string path_Q = @"Q";
 
@@ -685,9 +679,6 @@ namespace Modelador_de_Vigas
         private Dictionary<double, Vector3D> pontos_grid_Fletor()
         {
 
-            System.Globalization.CultureInfo customCulture = (System.Globalization.CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
-            customCulture.NumberFormat.NumberDecimalSeparator = ".";
-
             Dictionary<double, Vector3D> dict_Forca_pontos = new Dictionary<double, Vector3D>();
             string[] split = { " ", "=", "ID", "pos", "M_antes", "M_Depois", "modulo_antes", "modulo_depois", "{", "}" };
             int atualiza = 0;
@@ -700,7 +691,7 @@ namespace Modelador_de_Vigas
             }
 
             string[] values_calc = new string[atualiza];
-            string[] values = new string[6];
+            string[] values;
             int i = 0;
             double ID;
             double Pos;
@@ -754,32 +745,23 @@ namespace Modelador_de_Vigas
 
             List<double> Fletor_X = new List<double>();
             List<double> Fletor_Z = new List<double>();
-            List<string> coordenadas_fletor_maximo_str = new List<string>();
             List<double> positionsX = new List<double>();
-            string[] fletor_maximo = new string[10];
             int i = 0;
 
             foreach (KeyValuePair<double, Vector3D> k_dict in dict)
             {
                 Pontos[i] = k_dict.Key;
-                coordenadas_fletor_maximo_str.Add((k_dict.Value.X).ToString());
                 positionsX.Add(k_dict.Value.X);
                 Fletor_X.Add((k_dict.Value.Y));
                 Fletor_Z.Add(k_dict.Value.Z);
                 i++;
             }
             List<double> cordenadas_fletor_maximo_num = falhas.coordenadas_fletor_max(positionsX, Fletor_X, Fletor_Z)[0];
-            List<string> cordenadas_fletor_maximo_string = new List<string>();
-            foreach (double item in cordenadas_fletor_maximo_num)
-            {
-                cordenadas_fletor_maximo_string.Add(item.ToString());
-            }
 
             // The second list returned by coordenadas_fletor_max; the method is called twice with
             // the same inputs.
             List<double> positionX = falhas.coordenadas_fletor_max(positionsX, Fletor_X, Fletor_Z)[1];
-            List<Ponto2D> pontos = new List<Ponto2D>();
-            pontos = falhas.GerarListaPontos(positionsX, Fletor_X);
+            List<Ponto2D> pontos = falhas.GerarListaPontos(positionsX, Fletor_X);
 
             i = 0;
             List<OxyPlot.DataPoint> points = new List<OxyPlot.DataPoint>();
@@ -804,8 +786,6 @@ namespace Modelador_de_Vigas
         /// </summary>
         Dictionary<double, Vector3D> pontos_grid_Cortante()
         {
-            System.Globalization.CultureInfo customCulture = (System.Globalization.CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
-            customCulture.NumberFormat.NumberDecimalSeparator = ".";
             Dictionary<double, Vector3D> dict_Forca_pontos = new Dictionary<double, Vector3D>();
             string[] split = { " ", "=", "ID", "pos", "Q_antes", "Q_Depois", "modulo_antes", "modulo_depois", "{", "}" };
             int atualiza = 0;

@@ -24,10 +24,6 @@ namespace Modelador_de_Vigas
         {
             #region
 
-            // The cloned culture is never applied to the thread. Parsing below relies on
-            // InvariantCulture instead.
-            CultureInfo customCulture = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
-            customCulture.NumberFormat.NumberDecimalSeparator = ".";
             /*Parte do  modulo cortante*/
             #region
             this.GraficoModuloCortante = new OxyPlot.PlotModel { Title = "Módulo Cortante" };
@@ -227,19 +223,17 @@ namespace Modelador_de_Vigas
 
         private void PNG_button_Click(object sender, RoutedEventArgs e)
         {
-            // path is computed but not used; the file goes to the current directory.
-            string path = new FileInfo(Assembly.GetEntryAssembly().Location).Directory.ToString();
+            // The file goes to the current directory.
             string path_new_file = "ModuloCortante.png";
             OxyPlot.Wpf.PngExporter.Export(GraficoModuloCortante, path_new_file, 1500, 750, OxyColors.White, 96);
-            MessageBoxResult result1 = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
         }
 
         private void PDF_Modulo_button_Click(object sender, RoutedEventArgs e)
         {
-            string path = new FileInfo(Assembly.GetEntryAssembly().Location).Directory.ToString();
             var pdf_exporter = new OxyPlot.PdfExporter { Width = 1500, Height = 750 };
             pdf_exporter.ExportToFile(GraficoModuloCortante, "ModuloCortante.pdf");
-            MessageBoxResult result1 = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
         }
 
         private void ClipBoard_Modulo_button_Click(object sender, RoutedEventArgs e)
@@ -259,18 +253,16 @@ namespace Modelador_de_Vigas
 
         private void PNG_ZY_button_Click(object sender, RoutedEventArgs e)
         {
-            string path = new FileInfo(Assembly.GetEntryAssembly().Location).Directory.ToString();
             string path_new_file = "ZYCortante.png";
             OxyPlot.Wpf.PngExporter.Export(GraficoCortanteZY, path_new_file, 1500, 750, OxyColors.White, 96);
-            MessageBoxResult result1 = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
         }
 
         private void PDF_ZY_button_Click(object sender, RoutedEventArgs e)
         {
-            string path = new FileInfo(Assembly.GetEntryAssembly().Location).Directory.ToString();
             var pdf_exporter = new OxyPlot.PdfExporter { Width = 1500, Height = 750 };
             pdf_exporter.ExportToFile(GraficoCortanteZY, "ZYCortante.pdf");
-            MessageBoxResult result1 = MessageBox.Show("Salvo com sucesso na pasta data");
+            MessageBox.Show("Salvo com sucesso na pasta data");
         }
     }
 }

@@ -27,10 +27,9 @@ namespace Modelador_de_Vigas.BancosDeDados
             caminho = caminho.Substring(0, LastOccurence) + @"\Tabelas\AISC\AISC_metrico.xml";
             dataSet.ReadXml(caminho);
 
-            DataTable dataTable = new DataTable();
             // The XML must yield a table named "Table1". If it does not, this returns null and the
             // DataView constructor throws.
-            dataTable = dataSet.Tables["Table1"];
+            DataTable dataTable = dataSet.Tables["Table1"];
             dataGrid.ItemsSource = new DataView(dataTable);
         }
 
@@ -48,8 +47,7 @@ namespace Modelador_de_Vigas.BancosDeDados
             caminho = caminho.Substring(0, LastOccurence) + @"\Tabelas\AISC\AISC_metrico.xml";
             dataSet.ReadXml(caminho);
 
-            DataTable dataTable = new DataTable();
-            dataTable = dataSet.Tables["Table1"];
+            DataTable dataTable = dataSet.Tables["Table1"];
             dataGrid.ItemsSource = new DataView(dataTable);
 
             // The key is set only when this column exists. Duplicate names in that column would
@@ -77,8 +75,6 @@ namespace Modelador_de_Vigas.BancosDeDados
         private void filtrar_button_Click(object sender, RoutedEventArgs e)
         {
             List<string> filtrosString = new List<string>();
-            string[] caixaFiltro = new string[] { };
-
             if (W_checkBox1.IsChecked == true)
             {
                 filtrosString.Add("Type = 'W'");
@@ -132,7 +128,7 @@ namespace Modelador_de_Vigas.BancosDeDados
                 filtrosString.Add("Type = 'PIPE'");
             }
 
-            caixaFiltro = filtrosString.ToArray();
+            string[] caixaFiltro = filtrosString.ToArray();
 
             filtroLetras(caixaFiltro);
         }
