@@ -77,12 +77,11 @@ namespace Updater
                 {
                     ZipFile.ExtractToDirectory(ZipPath, extractPath);
 
-                    string nome1 = extractPath;
-                    string nome2 = @".\data";
+                    string dataPath = @".\data";
 
                     try
                     {
-                        DeletarDiretorio(nome2);
+                        DeletarDiretorio(dataPath);
                     }
                     catch
                     {
@@ -90,7 +89,7 @@ namespace Updater
                     }
                     
 
-                    RenomearDiretorio(nome1, nome2);
+                    RenomearDiretorio(extractPath, dataPath);
 
                 }
                 catch
