@@ -28,18 +28,15 @@ namespace TiposDeDados
         /// </summary>
         public double raio_xy()
         {
-            double _raio_xy = Math.Sqrt(Math.Pow(0.5 * (TNormal.X - TNormal.Y), 2) + Math.Pow(TCisalhante.XY, 2));
-            return _raio_xy;
+            return Math.Sqrt(Math.Pow(0.5 * (TNormal.X - TNormal.Y), 2) + Math.Pow(TCisalhante.XY, 2));
         }
         public double raio_xz()
         {
-            double _raio_xz = Math.Sqrt(Math.Pow(0.5 * (TNormal.X - TNormal.Z), 2) + Math.Pow(TCisalhante.XZ, 2));
-            return _raio_xz;
+            return Math.Sqrt(Math.Pow(0.5 * (TNormal.X - TNormal.Z), 2) + Math.Pow(TCisalhante.XZ, 2));
         }
         public double raio_yz()
         {
-            double _raio_yz = Math.Sqrt(Math.Pow(0.5 * (TNormal.Y - TNormal.Z), 2) + Math.Pow(TCisalhante.YZ, 2));
-            return _raio_yz;
+            return Math.Sqrt(Math.Pow(0.5 * (TNormal.Y - TNormal.Z), 2) + Math.Pow(TCisalhante.YZ, 2));
         }
         /// <summary>
         /// Returns the axis names "x", "y", "z" ordered by their normal stress in pascals, smallest
